@@ -75,13 +75,18 @@ public class Form1Tests : IDisposable
         return message;
     }
 
-    // 16x96, every pixel a colour of its own: red tells the column, green the row.
+    // Every pixel of the 16x96 source has a colour of its own: red tells the column, green the row.
+    static Color SourcePixel(int x, int y)
+    {
+        return Color.FromArgb(10 * x + 5, 100 + y, 201);
+    }
+
     string SavedSource()
     {
         var source = new Bitmap(16, 96);
         for (int x = 0; x < 16; x++)
             for (int y = 0; y < 96; y++)
-                source.SetPixel(x, y, Color.FromArgb(10 * x + 5, 100 + y, 201));
+                source.SetPixel(x, y, SourcePixel(x, y));
         string path = Path.Combine(folder, "source.png");
         source.Save(path);
         return path;
@@ -98,7 +103,7 @@ public class Form1Tests : IDisposable
     {
         for (int y = 0; y < 96; y++)
         {
-            Color expected = Color.FromArgb(10 * column + 5, 100 + y, 201);
+            Color expected = SourcePixel(column, y);
             Assert.Equal((shaded ? Shaded(expected) : expected).ToArgb(), Masks[(int)mask].GetPixel(x, top + y).ToArgb());
         }
         Assert.Equal(Color.Red.ToArgb(), Masks[(int)mask].GetPixel(x, top - 1).ToArgb());
