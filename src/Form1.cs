@@ -12,7 +12,8 @@ namespace Wall_Ed
     {
         /// <summary>
         /// Order matters: the constructor, Generate and the preview all use these values as array
-        /// indices and draw order. Max is only the count, so new types must go before it.
+        /// indices and draw order. Max is only the count, so new types must go before it. Generate
+        /// reloads each mask by its name, with Mask_ in front.
         /// </summary>
         private enum WallType
         {
@@ -29,8 +30,8 @@ namespace Wall_Ed
 
         Bitmap sourceTexture;
         /// <summary>
-        /// Each slot holds a mask loaded once in the constructor and painted in place by Generate.
-        /// Nothing reloads them, so a second Generate only reaches pixels whose red is still 255.
+        /// Each slot holds a mask loaded in the constructor. Generate loads it again before it
+        /// paints it in place, so a second Generate shows only the texture imported last.
         /// </summary>
         Bitmap[] outputWallTexture = new Bitmap[(int)WallType.Max];
         public Form1()
@@ -88,7 +89,7 @@ namespace Wall_Ed
         /// Paints the source into every mask two source columns at a time, moving each pair one row
         /// up or down from the last to get the stair-stepped edge. Only mask pixels with red 255
         /// and nonzero alpha are overwritten. The source width must be even, and the source must
-        /// fit inside the mask from the start offsets, or GetPixel throws.
+        /// fit inside the mask from the start offsets, or GetPixel throws and Generate says so.
         /// </summary>
         private void buttonGenerate_Click(object sender, EventArgs e)
         {
@@ -107,262 +108,276 @@ namespace Wall_Ed
             int copyStartY = 17;
             int copyYDir = -1; //images is flipped iirc, -1 to work down
 
-            for (int i = 0; i < (int)WallType.Max; i++)
+            // Each pass paints a fresh copy of its mask, so only this texture shows. A texture
+            // that does not fit throws in GetPixel, and the masks from before are put back.
+            Bitmap[] previousWallTexture = (Bitmap[])outputWallTexture.Clone();
+            try
             {
-                // Left-side variants share one start and darker shading. Right-side variants share
-                // another with all factors at 1, which leaves colours unchanged. Front and Back
-                // take their own branches below.
-                switch((WallType)i)
+                for (int i = 0; i < (int)WallType.Max; i++)
                 {
-                    case WallType.Left:
-                        copyStartX = 2;
-                        copyStartY = 17;
-                        copyYDir = -1;
+                    outputWallTexture[i] = GetResourceBitmap("Mask_" + (WallType)i);
+                    // Left-side variants share one start and darker shading. Right-side variants share
+                    // another with all factors at 1, which leaves colours unchanged. Front and Back
+                    // take their own branches below.
+                    switch((WallType)i)
+                    {
+                        case WallType.Left:
+                            copyStartX = 2;
+                            copyStartY = 17;
+                            copyYDir = -1;
 
-                        // Each channel is multiplied and truncated, so (200, 200, 200) becomes
-                        // (160, 170, 180). FromArgb with three values makes the result fully
-                        // opaque.
-                        r = 0.8f;
-                        g = 0.85f;
-                        b = 0.9f;
-                        break;
-                    case WallType.Right:
-                        copyStartX = 28;
-                        copyStartY = 2;
+                            // Each channel is multiplied and truncated, so (200, 200, 200) becomes
+                            // (160, 170, 180). FromArgb with three values makes the result fully
+                            // opaque.
+                            r = 0.8f;
+                            g = 0.85f;
+                            b = 0.9f;
+                            break;
+                        case WallType.Right:
+                            copyStartX = 28;
+                            copyStartY = 2;
+                            copyYDir = 1;
+
+                            r = 1.0f;
+                            g = 1.0f;
+                            b = 1.0f;
+                            break;
+                        case WallType.DoorLeft:
+                            copyStartX = 2;
+                            copyStartY = 17;
+                            copyYDir = -1;
+
+                            r = 0.8f;
+                            g = 0.85f;
+                            b = 0.9f;
+                            break;
+                        case WallType.DoorRight:
+                            copyStartX = 28;
+                            copyStartY = 2;
+                            copyYDir = 1;
+
+                            r = 1.0f;
+                            g = 1.0f;
+                            b = 1.0f;
+                            break;
+                        case WallType.WindowLeft:
+                            copyStartX = 2;
+                            copyStartY = 17;
+                            copyYDir = -1;
+
+                            r = 0.8f;
+                            g = 0.85f;
+                            b = 0.9f;
+                            break;
+                        case WallType.WindowRight:
+                            copyStartX = 28;
+                            copyStartY = 2;
+                            copyYDir = 1;
+
+                            r = 1.0f;
+                            g = 1.0f;
+                            b = 1.0f;
+                            break;
+                        case WallType.Front:
+                            copyStartX = 28;
+                            copyStartY = 2;
+                            copyYDir = -1;
+
+                            r = 0.8f;
+                            g = 0.85f;
+                            b = 0.9f;
+                            break;
+                        case WallType.Back:
+                            copyStartX = 2;
+                            copyStartY = 17;
+                            copyYDir = -1;
+
+                            r = 0.8f;
+                            g = 0.85f;
+                            b = 0.9f;
+                            break;
+                    }
+
+                    // Front copies only six source columns. The first three go unshaded to x 28 to 30
+                    // as the frame, and the last three go shaded to x 31 to 33 as the door. Row
+                    // offsets come out 2, 2, 3 for the frame and 3, 2, 2 for the door, so the two meet
+                    // at a one-row step.
+                    if ((WallType)i == WallType.Front)
+                    {
+                        //Copy Door Frame
+                        for (int x = 0; x < 3; x++)
+                        {
+                            if (x == 2)
+                                copyStartY++;
+
+                            for (int y = 0; y < sourceTexture.Height; y++)
+                            {
+                                Color doorFramePixel = sourceTexture.GetPixel(x, y);
+                                //Red indicates target colorable pixels
+                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
+                                {
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, doorFramePixel);
+                                    }
+                                }
+                            }
+                        }
+
+                        //Copy Door
+
+                        copyStartX += 3;
+
+                        for (int x = 0; x < 3; x++)
+                        {
+                            if (x == 1)
+                                copyStartY--;
+
+                            for (int y = 0; y < sourceTexture.Height; y++)
+                            {
+                                Color doorPixel = sourceTexture.GetPixel(x + sourceTexture.Width - 3, y);
+                                //Red indicates target colorable pixels
+                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
+                                {
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, Color.FromArgb((int)(doorPixel.R * r), (int)(doorPixel.G * g), (int)(doorPixel.B * b)));
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else if((WallType)i == WallType.Back)
+                    {
+                        //Copy Wall front of Door
+                        for (int x = 0; x < sourceTexture.Width - 4; x += 2)
+                        {
+                            // Columns 0 to width-5 are drawn stepping upward. Column width-4 is left
+                            // for the single pass below.
+                            for (int y = 0; y < sourceTexture.Height; y++)
+                            {
+                                Color wall0 = sourceTexture.GetPixel(x, y);
+                                Color wall1 = sourceTexture.GetPixel(x + 1, y);
+                                //Red indicates target colorable pixels
+                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
+                                {
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, Color.FromArgb((int)(wall0.R * r), (int)(wall0.G * g), (int)(wall0.B * b)));
+                                    }
+                                }
+                                if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
+                                {
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, Color.FromArgb((int)(wall1.R * r), (int)(wall1.G * g), (int)(wall1.B * b)));
+                                    }
+                                }
+                            }
+                            copyStartY += copyYDir;
+                        }
+                        //Line right above the door frame thing
+                        for (int y = 0; y < sourceTexture.Height; y++)
+                        {
+                            // With a 16-wide source the six pairs above sit at row offsets 17 to 12
+                            // and leave copyStartY at 11, so this column lands at x 14 on row 11.
+                            Color wall0 = sourceTexture.GetPixel(sourceTexture.Width - 4, y);
+                            //Red indicates target colorable pixels
+                            if (outputWallTexture[i].GetPixel((sourceTexture.Width - 4) + copyStartX, y + copyStartY).R == 255)
+                            {
+                                if (outputWallTexture[i].GetPixel((sourceTexture.Width - 4) + copyStartX, y + copyStartY).A > 0)
+                                {
+                                    outputWallTexture[i].SetPixel((sourceTexture.Width - 4) + copyStartX, y + copyStartY, Color.FromArgb((int)(wall0.R * r), (int)(wall0.G * g), (int)(wall0.B * b)));
+                                }
+                            }
+                        }
+                        // Moves the start so that source column 3 lands at x width-1, right after the
+                        // column just drawn at width-2. For a 16-wide source these are 15 and 14.
+                        copyStartX += sourceTexture.Width - 6;
+
+                        //Door Frame
+                        for (int y = 0; y < sourceTexture.Height; y++)
+                        {
+                            Color wall0 = sourceTexture.GetPixel(3, y);
+                            //Red indicates target colorable pixels
+                            if (outputWallTexture[i].GetPixel(3 + copyStartX, y + copyStartY).R == 255)
+                            {
+                                if (outputWallTexture[i].GetPixel(3 + copyStartX, y + copyStartY).A > 0)
+                                {
+                                    outputWallTexture[i].SetPixel(3 + copyStartX, y + copyStartY, wall0);
+                                }
+                            }
+                        }
+
+
+                        //Copy Wall after Door
                         copyYDir = 1;
-
-                        r = 1.0f;
-                        g = 1.0f;
-                        b = 1.0f;
-                        break;
-                    case WallType.DoorLeft:
-                        copyStartX = 2;
-                        copyStartY = 17;
-                        copyYDir = -1;
-
-                        r = 0.8f;
-                        g = 0.85f;
-                        b = 0.9f;
-                        break;
-                    case WallType.DoorRight:
-                        copyStartX = 28;
-                        copyStartY = 2;
-                        copyYDir = 1;
-
-                        r = 1.0f;
-                        g = 1.0f;
-                        b = 1.0f;
-                        break;
-                    case WallType.WindowLeft:
-                        copyStartX = 2;
-                        copyStartY = 17;
-                        copyYDir = -1;
-
-                        r = 0.8f;
-                        g = 0.85f;
-                        b = 0.9f;
-                        break;
-                    case WallType.WindowRight:
-                        copyStartX = 28;
-                        copyStartY = 2;
-                        copyYDir = 1;
-
-                        r = 1.0f;
-                        g = 1.0f;
-                        b = 1.0f;
-                        break;
-                    case WallType.Front:
-                        copyStartX = 28;
-                        copyStartY = 2;
-                        copyYDir = -1;
-
-                        r = 0.8f;
-                        g = 0.85f;
-                        b = 0.9f;
-                        break;
-                    case WallType.Back:
-                        copyStartX = 2;
-                        copyStartY = 17;
-                        copyYDir = -1;
-
-                        r = 0.8f;
-                        g = 0.85f;
-                        b = 0.9f;
-                        break;
-                }
-
-                // Front copies only six source columns. The first three go unshaded to x 28 to 30
-                // as the frame, and the last three go shaded to x 31 to 33 as the door. Row
-                // offsets come out 2, 2, 3 for the frame and 3, 2, 2 for the door, so the two meet
-                // at a one-row step.
-                if ((WallType)i == WallType.Front)
-                {
-                    //Copy Door Frame
-                    for (int x = 0; x < 3; x++)
-                    {
-                        if (x == 2)
-                            copyStartY++;
-
-                        for (int y = 0; y < sourceTexture.Height; y++)
-                        {
-                            Color doorFramePixel = sourceTexture.GetPixel(x, y);
-                            //Red indicates target colorable pixels
-                            if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
-                            {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
-                                {
-                                    outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, doorFramePixel);
-                                }
-                            }
-                        }
-                    }
-
-                    //Copy Door
-
-                    copyStartX += 3;
-
-                    for (int x = 0; x < 3; x++)
-                    {
-                        if (x == 1)
-                            copyStartY--;
-
-                        for (int y = 0; y < sourceTexture.Height; y++)
-                        {
-                            Color doorPixel = sourceTexture.GetPixel(x + sourceTexture.Width - 3, y);
-                            //Red indicates target colorable pixels
-                            if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
-                            {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
-                                {
-                                    outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, Color.FromArgb((int)(doorPixel.R * r), (int)(doorPixel.G * g), (int)(doorPixel.B * b)));
-                                }
-                            }
-                        }
-                    }
-                }
-                else if((WallType)i == WallType.Back)
-                {
-                    //Copy Wall front of Door
-                    for (int x = 0; x < sourceTexture.Width - 4; x += 2)
-                    {
-                        // Columns 0 to width-5 are drawn stepping upward. Column width-4 is left
-                        // for the single pass below.
-                        for (int y = 0; y < sourceTexture.Height; y++)
-                        {
-                            Color wall0 = sourceTexture.GetPixel(x, y);
-                            Color wall1 = sourceTexture.GetPixel(x + 1, y);
-                            //Red indicates target colorable pixels
-                            if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
-                            {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
-                                {
-                                    outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, Color.FromArgb((int)(wall0.R * r), (int)(wall0.G * g), (int)(wall0.B * b)));
-                                }
-                            }
-                            if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
-                            {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
-                                {
-                                    outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, Color.FromArgb((int)(wall1.R * r), (int)(wall1.G * g), (int)(wall1.B * b)));
-                                }
-                            }
-                        }
+                        // The rest steps back down from one row below the frame, unshaded, and source
+                        // column 4 lands at x width, next to the frame. For width 16 its pairs sit at
+                        // rows 12 to 17.
                         copyStartY += copyYDir;
-                    }
-                    //Line right above the door frame thing
-                    for (int y = 0; y < sourceTexture.Height; y++)
-                    {
-                        // With a 16-wide source the six pairs above sit at row offsets 17 to 12
-                        // and leave copyStartY at 11, so this column lands at x 14 on row 11.
-                        Color wall0 = sourceTexture.GetPixel(sourceTexture.Width - 4, y);
-                        //Red indicates target colorable pixels
-                        if (outputWallTexture[i].GetPixel((sourceTexture.Width - 4) + copyStartX, y + copyStartY).R == 255)
+                        for (int x = 4; x < sourceTexture.Width; x += 2)
                         {
-                            if (outputWallTexture[i].GetPixel((sourceTexture.Width - 4) + copyStartX, y + copyStartY).A > 0)
+                            for (int y = 0; y < sourceTexture.Height; y++)
                             {
-                                outputWallTexture[i].SetPixel((sourceTexture.Width - 4) + copyStartX, y + copyStartY, Color.FromArgb((int)(wall0.R * r), (int)(wall0.G * g), (int)(wall0.B * b)));
-                            }
-                        }
-                    }
-                    // Moves the start so that source column 3 lands at x width-1, right after the
-                    // column just drawn at width-2. For a 16-wide source these are 15 and 14.
-                    copyStartX += sourceTexture.Width - 6;
-
-                    //Door Frame
-                    for (int y = 0; y < sourceTexture.Height; y++)
-                    {
-                        Color wall0 = sourceTexture.GetPixel(3, y);
-                        //Red indicates target colorable pixels
-                        if (outputWallTexture[i].GetPixel(3 + copyStartX, y + copyStartY).R == 255)
-                        {
-                            if (outputWallTexture[i].GetPixel(3 + copyStartX, y + copyStartY).A > 0)
-                            {
-                                outputWallTexture[i].SetPixel(3 + copyStartX, y + copyStartY, wall0);
-                            }
-                        }
-                    }
-
-
-                    //Copy Wall after Door
-                    copyYDir = 1;
-                    // The rest steps back down from one row below the frame, unshaded, and source
-                    // column 4 lands at x width, next to the frame. For width 16 its pairs sit at
-                    // rows 12 to 17.
-                    copyStartY += copyYDir;
-                    for (int x = 4; x < sourceTexture.Width; x += 2)
-                    {
-                        for (int y = 0; y < sourceTexture.Height; y++)
-                        {
-                            Color wall0 = sourceTexture.GetPixel(x, y);
-                            Color wall1 = sourceTexture.GetPixel(x + 1, y);
-                            //Red indicates target colorable pixels
-                            if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
-                            {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                Color wall0 = sourceTexture.GetPixel(x, y);
+                                Color wall1 = sourceTexture.GetPixel(x + 1, y);
+                                //Red indicates target colorable pixels
+                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
                                 {
-                                    outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, wall0);
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, wall0);
+                                    }
+                                }
+                                if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
+                                {
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, wall1);
+                                    }
                                 }
                             }
-                            if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
+                            copyStartY += copyYDir;
+                        }
+                    }
+                    else
+                    {
+                        // With a 16-wide source the Left start (2, 17) puts the eight pairs at row
+                        // offsets 17 down to 10. The Right start (28, 2) puts them at 2 up to 9.
+                        for (int x = 0; x < sourceTexture.Width; x += 2)
+                        {
+                            for (int y = 0; y < sourceTexture.Height; y++)
                             {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                Color wall0 = sourceTexture.GetPixel(x, y);
+                                Color wall1 = sourceTexture.GetPixel(x + 1, y);
+                                //Red indicates target colorable pixels
+                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
                                 {
-                                    outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, wall1);
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, Color.FromArgb((int)(wall0.R * r), (int)(wall0.G * g), (int)(wall0.B * b)));
+                                    }
+                                }
+                                if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
+                                {
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    {
+                                        outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, Color.FromArgb((int)(wall1.R * r), (int)(wall1.G * g), (int)(wall1.B * b)));
+                                    }
                                 }
                             }
+                            copyStartY += copyYDir;
                         }
-                        copyStartY += copyYDir;
                     }
                 }
-                else
-                {
-                    // With a 16-wide source the Left start (2, 17) puts the eight pairs at row
-                    // offsets 17 down to 10. The Right start (28, 2) puts them at 2 up to 9.
-                    for (int x = 0; x < sourceTexture.Width; x += 2)
-                    {
-                        for (int y = 0; y < sourceTexture.Height; y++)
-                        {
-                            Color wall0 = sourceTexture.GetPixel(x, y);
-                            Color wall1 = sourceTexture.GetPixel(x + 1, y);
-                            //Red indicates target colorable pixels
-                            if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).R == 255)
-                            {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
-                                {
-                                    outputWallTexture[i].SetPixel(x + copyStartX, y + copyStartY, Color.FromArgb((int)(wall0.R * r), (int)(wall0.G * g), (int)(wall0.B * b)));
-                                }
-                            }
-                            if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
-                            {
-                                if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
-                                {
-                                    outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, Color.FromArgb((int)(wall1.R * r), (int)(wall1.G * g), (int)(wall1.B * b)));
-                                }
-                            }
-                        }
-                        copyStartY += copyYDir;
-                    }
-                }
+                foreach (Bitmap mask in previousWallTexture)
+                    mask.Dispose();
+            }
+            catch (ArgumentException ex)
+            {
+                outputWallTexture = previousWallTexture;
+                MessageBox.Show("Error: The texture does not fit the masks. Original error: " + ex.Message);
             }
 
 

@@ -87,8 +87,13 @@ public class Form1Tests : IDisposable
         for (int x = 0; x < 16; x++)
             for (int y = 0; y < 96; y++)
                 source.SetPixel(x, y, SourcePixel(x, y));
-        string path = Path.Combine(folder, "source.png");
-        source.Save(path);
+        return Saved(source, "source.png");
+    }
+
+    string Saved(Bitmap image, string name)
+    {
+        string path = Path.Combine(folder, name);
+        image.Save(path);
         return path;
     }
 
@@ -178,6 +183,15 @@ public class Form1Tests : IDisposable
         Lands(Wall.Back, 3, 15, 11, false);
         for (int c = 4; c < 16; c++)
             Lands(Wall.Back, c, 12 + c, 12 + (c - 4) / 2, false);
+
+        // A texture of odd width is reported and the masks stay as they were. A second texture
+        // that fits replaces the first one.
+        Press("buttonImport", Saved(new Bitmap(15, 96), "odd.png"));
+        Assert.StartsWith("Error: The texture does not fit the masks.", Press("buttonGenerate"));
+        Lands(Wall.Left, 0, 2, 17, true);
+        Press("buttonImport", Saved(new Bitmap(16, 96), "blank.png"));
+        Press("buttonGenerate");
+        Assert.Equal(Color.Black.ToArgb(), Masks[(int)Wall.Left].GetPixel(2, 17).ToArgb());
     }
 
     [Fact]
