@@ -268,7 +268,7 @@ namespace Wall_Ed
                                 }
                                 if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
                                 {
-                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).A > 0)
                                     {
                                         outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, Color.FromArgb((int)(wall1.R * r), (int)(wall1.G * g), (int)(wall1.B * b)));
                                     }
@@ -332,7 +332,7 @@ namespace Wall_Ed
                                 }
                                 if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
                                 {
-                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).A > 0)
                                     {
                                         outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, wall1);
                                     }
@@ -361,7 +361,7 @@ namespace Wall_Ed
                                 }
                                 if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).R == 255)
                                 {
-                                    if (outputWallTexture[i].GetPixel(x + copyStartX, y + copyStartY).A > 0)
+                                    if (outputWallTexture[i].GetPixel(x + copyStartX + 1, y + copyStartY).A > 0)
                                     {
                                         outputWallTexture[i].SetPixel(x + copyStartX + 1, y + copyStartY, Color.FromArgb((int)(wall1.R * r), (int)(wall1.G * g), (int)(wall1.B * b)));
                                     }
