@@ -74,8 +74,11 @@ namespace Wall_Ed
                 try
                 {
                     // A failed load keeps the previous texture. The file stays locked while this
-                    // bitmap is held.
+                    // bitmap is held, so the one it replaces is disposed.
+                    Bitmap previousTexture = sourceTexture;
                     sourceTexture = new Bitmap(openFileDialog1.FileName);
+                    if (previousTexture != null)
+                        previousTexture.Dispose();
                     panelSource.Invalidate();
                 }
                 catch (Exception ex)
@@ -401,20 +404,22 @@ namespace Wall_Ed
                     // order rather than enum order. Masks of another size are scaled into their
                     // cell. Export also works without Generate, and the sheet then holds the plain
                     // masks.
-                    Bitmap finalOutput = new Bitmap(256, 256);
-                    Graphics g = Graphics.FromImage(finalOutput);
-                    g.DrawImage(outputWallTexture[(int)WallType.Left], 0, 0, 64, 128);
-                    g.DrawImage(outputWallTexture[(int)WallType.Right], 64, 0, 64, 128);
-                    g.DrawImage(outputWallTexture[(int)WallType.Back], 128, 0, 64, 128);
-                    g.DrawImage(outputWallTexture[(int)WallType.Front], 192, 0, 64, 128);
+                    using (Bitmap finalOutput = new Bitmap(256, 256))
+                    using (Graphics g = Graphics.FromImage(finalOutput))
+                    {
+                        g.DrawImage(outputWallTexture[(int)WallType.Left], 0, 0, 64, 128);
+                        g.DrawImage(outputWallTexture[(int)WallType.Right], 64, 0, 64, 128);
+                        g.DrawImage(outputWallTexture[(int)WallType.Back], 128, 0, 64, 128);
+                        g.DrawImage(outputWallTexture[(int)WallType.Front], 192, 0, 64, 128);
 
-                    g.DrawImage(outputWallTexture[(int)WallType.WindowLeft], 0, 128, 64, 128);
-                    g.DrawImage(outputWallTexture[(int)WallType.WindowRight], 64, 128, 64, 128);
-                    g.DrawImage(outputWallTexture[(int)WallType.DoorLeft], 128, 128, 64, 128);
-                    g.DrawImage(outputWallTexture[(int)WallType.DoorRight], 192, 128, 64, 128);
-                    // Saving with no format on a new Bitmap writes PNG, whatever extension was
-                    // chosen.
-                    finalOutput.Save(saveFileDialog1.FileName);
+                        g.DrawImage(outputWallTexture[(int)WallType.WindowLeft], 0, 128, 64, 128);
+                        g.DrawImage(outputWallTexture[(int)WallType.WindowRight], 64, 128, 64, 128);
+                        g.DrawImage(outputWallTexture[(int)WallType.DoorLeft], 128, 128, 64, 128);
+                        g.DrawImage(outputWallTexture[(int)WallType.DoorRight], 192, 128, 64, 128);
+                        // Saving with no format on a new Bitmap writes PNG, whatever extension was
+                        // chosen.
+                        finalOutput.Save(saveFileDialog1.FileName);
+                    }
                 }
                 catch (Exception ex)
                 {
