@@ -38,15 +38,14 @@ namespace Wall_Ed
         {
             InitializeComponent();
 
-            // Slot numbers must follow WallType order.
-            outputWallTexture[0] = GetResourceBitmap("Mask_Left");
-            outputWallTexture[1] = GetResourceBitmap("Mask_Right");
-            outputWallTexture[2] = GetResourceBitmap("Mask_DoorLeft");
-            outputWallTexture[3] = GetResourceBitmap("Mask_DoorRight");
-            outputWallTexture[4] = GetResourceBitmap("Mask_WindowLeft");
-            outputWallTexture[5] = GetResourceBitmap("Mask_WindowRight");
-            outputWallTexture[6] = GetResourceBitmap("Mask_Front");
-            outputWallTexture[7] = GetResourceBitmap("Mask_Back");
+            outputWallTexture[(int)WallType.Left] = GetResourceBitmap("Mask_Left");
+            outputWallTexture[(int)WallType.Right] = GetResourceBitmap("Mask_Right");
+            outputWallTexture[(int)WallType.DoorLeft] = GetResourceBitmap("Mask_DoorLeft");
+            outputWallTexture[(int)WallType.DoorRight] = GetResourceBitmap("Mask_DoorRight");
+            outputWallTexture[(int)WallType.WindowLeft] = GetResourceBitmap("Mask_WindowLeft");
+            outputWallTexture[(int)WallType.WindowRight] = GetResourceBitmap("Mask_WindowRight");
+            outputWallTexture[(int)WallType.Front] = GetResourceBitmap("Mask_Front");
+            outputWallTexture[(int)WallType.Back] = GetResourceBitmap("Mask_Back");
         }
 
         /// <summary>
