@@ -55,7 +55,7 @@ namespace Wall_Ed
         /// </summary>
         public Bitmap GetResourceBitmap(string ImageName)
         {
-            Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+            Assembly assembly = Assembly.GetExecutingAssembly();
             Stream stream = assembly.GetManifestResourceStream("Wall_Ed.Resources."+ImageName+".png");
             return new Bitmap(stream);
         }
@@ -430,7 +430,7 @@ namespace Wall_Ed
         private void panelSource_Paint(object sender, PaintEventArgs e)
         {
             // Nearest-neighbour keeps each source pixel a sharp 3 by 3 block instead of a blur.
-            e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+            e.Graphics.InterpolationMode = InterpolationMode.NearestNeighbor;
 
             if (sourceTexture != null)
             {
@@ -440,7 +440,7 @@ namespace Wall_Ed
 
         private void panelOutput_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
+            e.Graphics.InterpolationMode = InterpolationMode.NearestNeighbor;
 
             for (int i = 0; i < (int)WallType.Max; i++)
             {
